@@ -35,10 +35,10 @@ public class DragableScript : MonoBehaviour
 
     public void Press()
     {
-        
+        GetComponent<SpriteRenderer>().sprite = pressedSprite;
     }
     public void Unpress()
     {
-
+        GetComponent<SpriteRenderer>().sprite = unpressedSprite;
     }
 }
