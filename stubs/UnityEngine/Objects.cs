@@ -43,6 +43,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
+
         public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name);
     }
 
