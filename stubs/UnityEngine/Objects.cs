@@ -71,7 +71,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public static Camera main => GameObject.all.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => PlayerLoop.Live<Camera>().FirstOrDefault();
 
         /// <summary>One screen unit is one world unit around the camera; the point's z is added to the camera's.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 point)

@@ -84,13 +84,12 @@ namespace UnityEngine
         /// <summary>The scripts on each collider's object get the other collider.</summary>
         static void SendBoth(Component a, Component b, string message)
         {
-            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach ((Component self, Component other) in new[] { (a, b), (b, a) })
             {
-                Send(behaviour, message, b);
-            }
-            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Send(behaviour, message, a);
+                foreach (MonoBehaviour behaviour in self.gameObject.GetComponents<MonoBehaviour>())
+                {
+                    Send(behaviour, message, other);
+                }
             }
         }
 
