@@ -1,6 +1,4 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.UIElements;
 
 /// <summary>
 /// Has no logic. CursorScript only checks whether a touched object has it.

@@ -102,17 +102,3 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
-
-namespace UnityEngine.UI
-{
-    class Placeholder
-    {
-    }
-}
-
-namespace UnityEngine.UIElements
-{
-    class Placeholder
-    {
-    }
-}
