@@ -34,7 +34,7 @@ public class CursorScript : MonoBehaviour
                 {
                     drag.Callback();
                 }
-                if (animalScript != null && draggingObject.GetComponent<DragableScript>().win)
+                if (animalScript != null && drag.win)
                 {
                     print("win");
                 }
