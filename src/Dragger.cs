@@ -24,9 +24,9 @@ public class Dragger : MonoBehaviour
         {
             if (Input.GetKeyDown("mouse 0"))
             {
-                Collider2D[] collider = Physics2D.OverlapPointAll(mousePosition);
+                Collider2D[] colliders = Physics2D.OverlapPointAll(mousePosition);
 
-                foreach (Collider2D coll in collider)
+                foreach (Collider2D coll in colliders)
                 {
                     if (coll.gameObject.tag == "Drag")
                     {
@@ -46,9 +46,9 @@ public class Dragger : MonoBehaviour
 
             if (Input.GetKeyUp("mouse 0"))
             {
-                Collider2D[] collider = Physics2D.OverlapPointAll(mousePosition);
+                Collider2D[] colliders = Physics2D.OverlapPointAll(mousePosition);
 
-                foreach (Collider2D coll in collider)
+                foreach (Collider2D coll in colliders)
                 {
                     // Only the first Basket under the pointer is judged, then the loop breaks.
                     if (coll.gameObject.tag == "Basket")

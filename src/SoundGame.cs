@@ -82,8 +82,8 @@ public class SoundGame : MonoBehaviour
         {
             if (Input.GetKeyDown("mouse 0"))
             {
-                Collider2D[] m_Collider = Physics2D.OverlapPointAll(mousePos);
-                foreach (Collider2D coll in m_Collider)
+                Collider2D[] colliders = Physics2D.OverlapPointAll(mousePos);
+                foreach (Collider2D coll in colliders)
                 {
                     if (coll.tag == "Drag")
                     {
@@ -111,8 +111,8 @@ public class SoundGame : MonoBehaviour
             drag.position = mousePos;
             if (Input.GetKeyUp("mouse 0"))
             {
-                Collider2D[] m_Collider = Physics2D.OverlapPointAll(mousePos);
-                foreach (Collider2D coll in m_Collider)
+                Collider2D[] colliders = Physics2D.OverlapPointAll(mousePos);
+                foreach (Collider2D coll in colliders)
                 {
                     if (coll.tag == "End")
                     {

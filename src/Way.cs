@@ -22,8 +22,8 @@ public class Way : MonoBehaviour
             // does not begin a run.
             if (Input.GetKeyDown("mouse 0"))
             {
-                Collider2D[] m_collider = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-                foreach (Collider2D coll in m_collider)
+                Collider2D[] colliders = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+                foreach (Collider2D coll in colliders)
                 {
                     if (coll.tag == "Start")
                     {
@@ -41,11 +41,11 @@ public class Way : MonoBehaviour
                 fail();
             }
             else {
-                Collider2D[] m_Collider = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
+                Collider2D[] colliders = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
                 bool isIn = false;
                 // End wins even when Sciezka overlaps the same point, because finish returns at
                 // once.
-                foreach (Collider2D coll in m_Collider)
+                foreach (Collider2D coll in colliders)
                 {
                     if (coll.tag == "End")
                     {
